@@ -1,0 +1,6 @@
+namespace WordToPicture.Core.Models;
+
+public class Language(string full)
+{
+    public string Full { get; } = full;
+}

@@ -1,0 +1,6 @@
+namespace WordToPicture.Core.Services;
+
+public interface ILocalizer
+{
+    string GetString(string key);
+}
