@@ -71,7 +71,7 @@ public class Element : INotifyPropertyChanged
 
     public event PropertyChangedEventHandler? PropertyChanged;
 
-    public Element? Parent { get; private set; }
+    public Element Parent { get; private set; } = null!;
 
     // Inherited from the parent unless set on the element itself.
     public object? BindingContext
@@ -80,8 +80,8 @@ public class Element : INotifyPropertyChanged
         set { _bindingContext = value; OnBindingContextChanged(); }
     }
 
-    public object? GetValue(BindableProperty property) =>
-        _values.TryGetValue(property.PropertyName, out var value) ? value : property.DefaultValue;
+    public object GetValue(BindableProperty property) =>
+        (_values.TryGetValue(property.PropertyName, out var value) ? value : property.DefaultValue)!;
 
     public void SetValue(BindableProperty property, object? value)
     {
@@ -133,7 +133,7 @@ public class Element : INotifyPropertyChanged
 }
 
 // A list of child elements: what is added becomes a child of the owner.
-public class ChildList<T>(Element owner) : Collection<T> where T : Element
+internal class ChildList<T>(Element owner) : Collection<T> where T : Element
 {
     protected override void InsertItem(int index, T item) => base.InsertItem(index, owner.Adopt(item));
 }

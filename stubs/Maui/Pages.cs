@@ -47,7 +47,7 @@ public class Page : VisualElement
 
     public IList<ToolbarItem> ToolbarItems => field ??= new ChildList<ToolbarItem>(this);
 
-    public INavigation Navigation => (INavigation)Parent!;
+    public INavigation Navigation => (INavigation)Parent;
 
     protected bool IsShown { get; private set; }
 
@@ -76,7 +76,7 @@ public class Page : VisualElement
 
 public class ContentPage : Page
 {
-    public View? Content { get; set => field = Adopt(value); }
+    public View Content { get; set => field = Adopt(value); } = null!;
 }
 
 public class NavigationPage : Page, INavigation

@@ -58,7 +58,7 @@ public class RowDefinition
 
 public class ContentView : View
 {
-    public View? Content { get; set => field = Adopt(value); }
+    public View Content { get; set => field = Adopt(value); } = null!;
 }
 
 public class ScrollView : ContentView;

@@ -13,5 +13,5 @@ public class Localizer : ILocalizer
         _strings = DataReader.ReadTable("Strings.tsv").ToDictionary(row => row["key"], row => row[lang]);
     }
 
-    public string GetString(string key) => _strings.TryGetValue(key, out var text) ? text : key;
+    public string GetString(string key) => _strings[key];
 }
