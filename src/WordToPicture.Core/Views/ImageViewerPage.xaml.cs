@@ -52,7 +52,7 @@ public partial class ImageViewerPage : ContentPage
 
     private void RestoreScaleValues()
     {
-        _ = Content.ScaleTo(1, 250, Easing.CubicInOut);
+        _ = Content.ScaleTo(minScale, 250, Easing.CubicInOut);
         _ = Content.TranslateTo(0.5, 0.5, 250, Easing.CubicInOut);
         Content.TranslationX = 0.5;
         Content.TranslationY = 0.5;
